@@ -5,6 +5,7 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 // Does the engine's part: loads the menu, then plays frames from typed commands until the input ends or the game quits.
 public static class Program
@@ -38,7 +39,7 @@ public static class Program
         string[] words = line.Trim().Split(' ', 2);
         string arg = words.Length > 1 ? words[1].Trim() : "";
         float[] n = arg.Split(' ').Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
-        GameObject ui = UnityEngine.Object.FindObjectsOfType<Button>().Select(b => b.gameObject).FirstOrDefault(g => g.name == arg || g.GetComponentInChildren<Text>()?.text == arg);
+        GameObject ui = Object.FindObjectsOfType<Button>().Select(b => b.gameObject).FirstOrDefault(g => g.name == arg || g.GetComponentInChildren<Text>()?.text == arg);
         bool twoNumbers = n.Length == 2 && !n.Any(float.IsNaN);
         switch (words[0])
         {
@@ -91,7 +92,7 @@ public static class Program
     {
         StringBuilder s = new StringBuilder();
         s.AppendLine($"scene {SceneManager.GetActiveScene().buildIndex}, cursor {(Cursor.visible ? "visible" : "hidden")} {Cursor.lockState}, screen {Screen.width}x{Screen.height}, dither {Graphics.lastMaterial?.GetFloat("_DitherStrength"):F3}");
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        foreach (Transform t in Object.FindObjectsOfType<Transform>())
         {
             GameObject g = t.gameObject;
             s.Append($"{g.name} [{g.tag}] {t.position}");

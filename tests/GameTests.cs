@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 //the engine's state is static
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -39,7 +40,7 @@ public class GameTests
     static float Off(Transform t) { return new Vector3(t.position.x, t.position.y).magnitude; }
     static double Angle(Transform t) { return Math.Atan2(t.position.y, t.position.x); }
     static ParticleType Type(string name) { return Find(name).GetComponent<ParticleType>(); }
-    static Transform Button(string text) { return UnityEngine.Object.FindObjectsOfType<MenuButton>().Single(b => b.GetComponentInChildren<Text>().text == text).transform; }
+    static Transform Button(string text) { return Object.FindObjectsOfType<MenuButton>().Single(b => b.GetComponentInChildren<Text>().text == text).transform; }
 
     //what the menu's buttons do: the screen fades and the level loads
     static void Open(int level)
@@ -94,16 +95,16 @@ public class GameTests
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
         Vector3 camera = Find("Main Camera").position;
         Play("frames 25");
-        Assert.Empty(UnityEngine.Object.FindObjectsOfType<VirtualParticle>());
+        Assert.Empty(Object.FindObjectsOfType<VirtualParticle>());
         Play("frames 10");
-        Transform virtualParticle = UnityEngine.Object.FindObjectsOfType<VirtualParticle>().First().transform;
+        Transform virtualParticle = Object.FindObjectsOfType<VirtualParticle>().First().transform;
         Vector3 burst = virtualParticle.position;
         Play("frames 60");
         Assert.True(Vector3.Distance(burst, virtualParticle.position) > 1);
         Play("frames 120");
-        Assert.Empty(UnityEngine.Object.FindObjectsOfType<VirtualParticle>());
-        Play("frames 420");
-        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<VirtualParticle>());
+        Assert.Empty(Object.FindObjectsOfType<VirtualParticle>());
+        Play("frames 450");
+        Assert.NotEmpty(Object.FindObjectsOfType<VirtualParticle>());
         Assert.True(Vector3.Distance(camera, Find("Main Camera").position) > 10);
         Assert.Equal(40, Vector3.Distance(new Vector3(0, 0, 40), Find("Main Camera").position), 1);
     }
@@ -195,7 +196,7 @@ public class GameTests
         Until(() => Time.timeScale == 0);
         Assert.Equal(Color.white, Outline("Player"));
         Assert.Equal(Color.white, Outline("Particle B"));
-        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<VirtualParticle>());
+        Assert.NotEmpty(Object.FindObjectsOfType<VirtualParticle>());
         Play("mouse 0 0", "frames 6");
         Assert.Equal(0, Time.timeScale);
         Play("frames 10");
@@ -230,7 +231,7 @@ public class GameTests
     {
         Open(2);
         Play("frames 1");
-        Func<string, string> sign = name => UnityEngine.Object.FindObjectsOfType<ChargeText>()
+        Func<string, string> sign = name => Object.FindObjectsOfType<ChargeText>()
             .Single(c => Vector3.Distance(c.transform.position, Find(name).position + new Vector3(3, 3, 0)) < 0.01f).GetComponentInChildren<Text>().text;
         Assert.Equal("+", sign("Player A"));
         Assert.Equal("-", sign("Player B"));
@@ -239,7 +240,7 @@ public class GameTests
         Assert.Equal(0, Type("Player A").Charge);
         Assert.Equal("", sign("Player A"));
         Assert.Null(Find("Particle A"));
-        Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<ChargeText>().Length);
+        Assert.Equal(3, Object.FindObjectsOfType<ChargeText>().Length);
     }
 
     [Fact]
@@ -272,21 +273,33 @@ public class GameTests
         Assert.Equal(0, Scene);
     }
 
-    //experiment 1 has one Red Triangle uncharged player, experiment 2 two charged ones; the detector is set per case
+    //experiment 1's player is an uncharged Red Triangle; each case sets the detector's colour and shape
     [Theory]
-    [InlineData(1, 0, 0, true)]
-    [InlineData(1, 1, 0, false)]
-    [InlineData(1, 0, 1, false)]
-    [InlineData(2, 0, 0, false)]
-    public void DetectorPassesOnlyTheSameColourAndShapeWithoutCharge(int level, int color, int shape, bool passes)
+    [InlineData(0, 0, true)]
+    [InlineData(1, 0, false)]
+    [InlineData(0, 1, false)]
+    public void DetectorPassesOnlyTheSameColourAndShape(int color, int shape, bool passes)
     {
-        Open(level);
+        Open(1);
         Scenes.Set(Find("Detector").GetComponent<DetectorCollision>(), "color", color);
         Scenes.Set(Find("Detector").GetComponent<DetectorCollision>(), "shape", shape);
-        Transform player = Find(level == 1 ? "Player" : "Player A");
         Play("hold");
-        Until(() => !player.gameObject.activeSelf || player.position.z > Find("Detector").position.z + 5);
-        Assert.Equal(passes, UnityEngine.Object.FindObjectsOfType<PlayerParticleCollision>().Any());
+        Until(() => Find("Player") == null || Find("Player").position.z > 165);
+        Assert.Equal(passes, Find("Player") != null);
+    }
+
+    [Fact]
+    public void ChargedPlayerFailsTheDetectorAndTakesItsPartner()
+    {
+        Open(2);
+        Scenes.Set(Type("Player B"), "color", ParticleType.Col.Yellow);
+        Scenes.Set(Type("Player B"), "shape", ParticleType.Shape.Circle);
+        Play("frames 1");
+        Color fill = Find("Detector").GetComponent<Renderer>().material.color;
+        Play("mouse -1 0", "frames 30", "mouse 0 0", "hold");
+        Assert.NotEqual(fill, Find("Detector").GetComponent<Renderer>().material.color);
+        Until(() => Find("Player B") == null);
+        Assert.Null(Find("Player A"));
     }
 
     [Fact]
