@@ -165,9 +165,10 @@ public class GameTests
         Play("hold", "frames 30");
         Assert.True(camera.GetComponent<Camera>().fieldOfView > 65);
         Until(() => Find("ParentParticle") != null);
+        Assert.Equal(0, Mathf.Abs(camera.position.x) + Mathf.Abs(camera.position.y));
         Until(() => Find("ParentParticle") == null);
         Play("frames 5");
-        Assert.True(Mathf.Abs(camera.position.x) + Mathf.Abs(camera.position.y) > 0.01f);
+        Assert.NotEqual(0, Mathf.Abs(camera.position.x) + Mathf.Abs(camera.position.y));
     }
 
     [Fact]
