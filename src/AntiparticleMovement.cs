@@ -21,7 +21,7 @@ public class AntiparticleMovement : MonoBehaviour
 
     private void FixedUpdate()
     {
-        angle = angle < 360f ? angle + orbitSpeed * Time.fixedDeltaTime : 0f;
+        angle = angle < 360f * Mathf.Deg2Rad ? angle + orbitSpeed * Time.fixedDeltaTime : 0f;
         // Target is on a circle of radius around the z axis, with the body's own z, so the pull
         // stays sideways.
         Vector3 offset = new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, rb.position.z);

@@ -67,12 +67,12 @@ public class CameraMovement : MonoBehaviour
     {
         //rotate around the ending particle at speed rotSpeed
         transform.LookAt(rotateAroundTransform);
-        transform.Translate(transform.right * rotSpeed * Time.deltaTime);
+        transform.Translate(Vector3.right * rotSpeed * Time.deltaTime);
 
         //translate the camera forwards so that it gets closer to the ending particle (will probably always be in this case)
         if (Vector3.Distance(transform.position, rotateAroundTransform.position) > 50)
         {
-            transform.Translate(transform.forward * rotSpeed * 2 * Time.deltaTime);
+            transform.Translate(Vector3.forward * rotSpeed * 2 * Time.deltaTime);
         }
     }
 

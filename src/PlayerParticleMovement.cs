@@ -21,7 +21,7 @@ public class PlayerParticleMovement : MonoBehaviour
     
     Rigidbody rb;
 
-    //movement vector when moving with the mouse
+    //movement vector when moving with the mouse, summed over the frames since the last physics step
     Vector3 inputDir;
 
     //if there are multiple player particle, set a minimum perpendicular distance which is not required in one particle experiments
@@ -41,10 +41,10 @@ public class PlayerParticleMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        //set inputDir to mouse input
+        //add mouse input to inputDir
         float horiz = Input.GetAxis("Mouse X");
         float vert = Input.GetAxis("Mouse Y");
-        inputDir = new Vector3(horiz, vert) * mouseSensitivity;
+        inputDir += new Vector3(horiz, vert) * mouseSensitivity;
 
         //rotate player particle a bit
         transform.Rotate(transform.forward * rotSpeed * Time.deltaTime);
@@ -64,6 +64,7 @@ public class PlayerParticleMovement : MonoBehaviour
     {
         //forward speed and perpendicular speed multiplied to get a movement vector - because forward: just (0, 0, 1), perp: inputDir with z = 0
         Vector3 deltaPos = (transform.forward * forwardSpeed + inputDir * perpSpeed) * Time.fixedDeltaTime;
+        inputDir = Vector3.zero;
 
         //predicted new position if it moves according to the deltaPos vector
         Vector3 predPos = rb.position + deltaPos;

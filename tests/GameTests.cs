@@ -128,6 +128,8 @@ public class GameTests
         Open(1);
         Play("frames 100");
         Assert.True(Vector3.Distance(Find("Music").position, Camera.main.transform.position) < 0.5f);
+        Play("key Escape", "frames 2");
+        Assert.Single(Object.FindObjectsOfType<BackgroundMusic>());
     }
 
     [Fact]
@@ -138,7 +140,14 @@ public class GameTests
         Assert.False(Cursor.visible);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
         Play("mouse 0 1", "frames 30");
-        Assert.Equal(2.5f, Find("Player").position.y, 0.2f);
+        Assert.Equal(3, Find("Player").position.y, 0.2f);
+        //the same mouse movement back at twice the frame rate
+        Play("mouse 0 -0.5");
+        for (int i = 0; i < 60; i++)
+        {
+            PlayerLoop.Frame(1 / 120f);
+        }
+        Assert.Equal(0, Find("Player").position.y, 0.2f);
         Play("mouse 0 0", "hold", "frames 60");
         Assert.Equal(20, PlayerParticleMovement.forwardSpeed, 1);
         Play("release", "frames 60");
@@ -323,7 +332,10 @@ public class GameTests
         Assert.False(Find("EndParticle").GetComponent<Renderer>().enabled);
         Assert.True(Camera.main.GetComponent<CameraMovement>().RotatingAround);
         Assert.Equal(2, PlayerPrefs.GetInt("HighestLevel"));
-        Play("frames 170");
+        float orbit = Vector3.Distance(Camera.main.transform.position, Find("EndParticle").position);
+        Play("frames 90");
+        Assert.InRange(Vector3.Distance(Camera.main.transform.position, Find("EndParticle").position), orbit, orbit + 1);
+        Play("frames 80");
         Assert.Equal(1, Scene);
         Until(() => Scene == 2);
         Play("mouse -1 0", "frames 30", "mouse 1 0", "frames 60", "mouse 0 0", "hold");
