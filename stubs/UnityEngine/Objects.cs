@@ -234,7 +234,6 @@ namespace UnityEngine
         internal float scale { get { return Math.Abs(lossyScale.x); } }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
