@@ -28,19 +28,19 @@ public class ChargeText : MonoBehaviour
     public void SetCharge(int charge)
     {
         //charge number of positive or negative signs based on the charge of the particle
-        string chrge = "";
+        string signs = "";
         for (int i = 0; i < Mathf.Abs(charge); i++)
         {
             if (charge > 0)
             {
-                chrge += "+";
+                signs += "+";
             }
             else
             {
-                chrge += "-";
+                signs += "-";
             }
         }
         //text is the generated string
-        txt.text = chrge;
+        txt.text = signs;
     }
 }
