@@ -42,10 +42,10 @@ public class GameTests
     static ParticleType Type(string name) { return Find(name).GetComponent<ParticleType>(); }
     static Transform Button(string text) { return Object.FindObjectsOfType<MenuButton>().Single(b => b.GetComponentInChildren<Text>().text == text).transform; }
 
-    //what the menu's buttons do: the screen fades and the level loads
+    //the menu button's own load, past the lock that the experiment's tests don't need
     static void Open(int level)
     {
-        Camera.main.GetComponent<Dither>().FadeOut(true, level);
+        Button("experiment " + level).GetComponent<MenuButton>().LoadLevel();
         Until(() => Scene == level);
     }
 
